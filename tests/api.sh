@@ -42,6 +42,7 @@ has "luggage booking" "$(post 'LuggageBooking?PNR=PNR1&Status=0')" '"Id":1,"PNR"
 has "luggage booking mail" "$(cat $LOGS/mail.log)" "To: asha@example.com'
 b'Subject: Luggage Booking Details"
 has "luggage booking mail" "$(cat $LOGS/mail.log)" "Status : Not yet Submitted"
+has "luggage booking unknown" "$(post 'LuggageBooking?PNR=NONE&Status=0')" '"PNR":"NONE","CustomerName":null,"FlightName":null,"Status":"Not Found"'
 has "luggage status" "$(post 'LuggageStatus?PNR=PNR1')" '"Id":1,"PNR":"PNR1","CustomerName":"Asha","FlightName":"AI101","Status":"0"'
 has "status change" "$(post 'LuggageStatusChange?PNR=PNR1&Status=2')" '{"PNR":"PNR1","Status":"Security Checked"}'
 has "status change mail" "$(cat $LOGS/mail.log)" "Subject: Luggage Booking Status Change"
@@ -54,7 +55,7 @@ has "login mail" "$(cat $LOGS/mail.log)" "To: e1@example.com'
 b'Subject: Login Succesful from RalsaRo Hack"
 has "login wrong password" "$(post 'UserSelect?employeeId=E2&password=pw1&role=staff')" '"Status":"Failed"'
 lacks "failed login mail" "$(cat $LOGS/mail.log)" "e2@example.com"
-has "user list" "$(post UserSelect)" '[{"EmployeeId":"E1","Password":"pw1","Role":"admin","Email":"e1@example.com"},{"EmployeeId":"E2"'
+has "user list" "$(post UserSelect)" '[{"EmployeeId":"E1","Password":null,"Role":"admin","Email":"e1@example.com"},{"EmployeeId":"E2","Password":null'
 
 has "help" "$(get Help)" '<a href="/Help/Api/POST-api-FlightSearch_From_To_Date_People">api/FlightSearch?'
 api=$(get Help/Api/POST-api-FlightSearch_From_To_Date_People)

@@ -30,6 +30,10 @@ namespace FirstAPI.Controllers
         {
             LuggageBooking lug = new LuggageBooking();
             FlightBooking fb = Repository.FlightBookings.Where(x => x.PNR.Equals(PNR)).FirstOrDefault();
+            if (fb == null)
+            {
+                return new LuggageBooking { PNR = PNR, Status = "Not Found" };
+            }
             using (var db = new RepositoryDataContext())
             {
                 LuggageBooking lb = new LuggageBooking();

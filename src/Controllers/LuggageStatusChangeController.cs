@@ -2,6 +2,7 @@ using FirstAPI.Models;
 using System;
 using System.Collections.Generic;
 using System.Linq;
+using System.Net;
 using System.Net.Mail;
 using System.Web;
 using System.Web.Http;
@@ -28,6 +29,11 @@ namespace FirstAPI.Controllers
         public LuggageStatusVaule Post(String PNR, String Status)
         {
 
+            int status;
+            if (!Int32.TryParse(Status, out status) || !luggageStatus.ContainsKey(status))
+            {
+                throw new HttpResponseException(HttpStatusCode.BadRequest);
+            }
             if (!Repository.LuggageBookings.Where(x => x.PNR.Equals(PNR)).Any())
             {
                 return new LuggageStatusVaule

@@ -42,7 +42,7 @@ namespace FirstAPI.Controllers
         }
         public List<User> Post()
         {
-            return Repository.Users.Select(x => x).ToList();
+            return Repository.Users.AsEnumerable().Select(x => new User { EmployeeId = x.EmployeeId, Role = x.Role, Email = x.Email }).ToList();
         }
         public class LoginDetail
         {
