@@ -49,7 +49,7 @@ namespace FirstAPI.Controllers
 
                 LuggageBooking lb = db.LuggageBookings.Single(x => x.Id == Id);
 
-                lb.Status = luggageStatus[Int32.Parse(Status)];
+                lb.Status = luggageStatus[status];
 
                 db.SubmitChanges();
 
@@ -60,12 +60,12 @@ namespace FirstAPI.Controllers
             msg.To.Add(fb.Email);
             msg.Subject = "Luggage Booking Status Change";
             msg.Body = " Luggage Booking for PNR : " + PNR + " \nStatus : "
-                +luggageStatus[Int32.Parse(Status)];
+                +luggageStatus[status];
             EmailHelper.SendMail(msg);
             return new LuggageStatusVaule
             {
                 PNR = PNR,
-                Status = luggageStatus[Int32.Parse(Status)]
+                Status = luggageStatus[status]
             };
 
         }
